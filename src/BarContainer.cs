@@ -19,7 +19,7 @@ namespace Transients
         /// Every setting lives under this key in HKEY_CURRENT_USER and is stored as a string. Flags
         /// such as "barClear" hold "true" or "false", and MinimumDate holds ticks.
         /// </summary>
-        private const string regRoot = "Software\\VB and VBA Program Settings\\PritavikTransients\\User Properties";
+        internal const string regRoot = "Software\\VB and VBA Program Settings\\PritavikTransients\\User Properties";
         private const string stylefile = "styleheader.txt";    //style sheet   
 
         #region Local Variables Declarations
@@ -955,11 +955,10 @@ namespace Transients
 
         private void CreateMainDirectory()
         {
-            string user = Environment.UserName;            
-            // The path is built from the Windows user name under a fixed Documents and Settings
-            // layout. All other files and folders hang off it, and it keeps its trailing
-            // backslash.
-            fileDirNameMain = "C:\\Documents and Settings\\" + user + "\\My Documents\\Transients\\";
+            // The path is the Transients folder in the user's documents folder (My Documents on
+            // Windows, the home folder elsewhere). All other files and folders hang off it, and it
+            // keeps its trailing slash.
+            fileDirNameMain = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Transients/";
             if (!Directory.Exists(fileDirNameMain))
                 Directory.CreateDirectory(fileDirNameMain);
             else
@@ -973,7 +972,7 @@ namespace Transients
         public bool doesCurrDateDirExist()
         {  
             string currDate = GetDateString(DateTime.Today);
-            string subDir = fileDirNameMain + currDate + "\\";
+            string subDir = fileDirNameMain + currDate + "/";
             if (Directory.Exists(subDir))
                 return true;
             return false;
@@ -994,7 +993,7 @@ namespace Transients
         public string CurrentDateFileDir()
         {
             string currDate = GetDateString(DateTime.Today);
-            string subDir = fileDirNameMain + currDate + "\\";
+            string subDir = fileDirNameMain + currDate + "/";
             if (!Directory.Exists(subDir)) 
                 {//create a history date for current date
                     Directory.CreateDirectory(subDir);
@@ -1218,7 +1217,7 @@ namespace Transients
 				System.Diagnostics.Debug.WriteLine(line);
 
             	string folder = CurrentInfoDir();
-				string correctFile = folder + "\\TodaysMood.txt";
+				string correctFile = folder + "/TodaysMood.txt";
 				// Append mode creates the file if it is missing, so a new day's log needs no
 				// separate setup.
 				StreamWriter sw = new StreamWriter(correctFile, true);
@@ -1287,7 +1286,7 @@ namespace Transients
 				System.Diagnostics.Debug.WriteLine(line);
 
 				string folder = CurrentInfoDir();
-				string correctFile = folder + "\\TodaysLocation.txt";
+				string correctFile = folder + "/TodaysLocation.txt";
 				StreamWriter sw = new StreamWriter(correctFile, true);
 				sw.WriteLine(line);
 				sw.Close();
@@ -1353,7 +1352,7 @@ namespace Transients
 				System.Diagnostics.Debug.WriteLine(line);
 
 				string folder = CurrentInfoDir();
-				string correctFile = folder + "\\TodaysActivity.txt";
+				string correctFile = folder + "/TodaysActivity.txt";
 				StreamWriter sw = new StreamWriter(correctFile, true);
 				sw.WriteLine(line);
 				sw.Close();
@@ -1419,7 +1418,7 @@ namespace Transients
                 System.Diagnostics.Debug.WriteLine(line);
 
                 string folder = CurrentInfoDir();
-                string correctFile = folder + "\\TodaysComment.txt";
+                string correctFile = folder + "/TodaysComment.txt";
                 StreamWriter sw = new StreamWriter(correctFile, true);
                 sw.WriteLine(line);
                 sw.Close();
@@ -1511,7 +1510,7 @@ namespace Transients
             }
 
             string folder = CurrentInfoDir();
-			string fileName = folder + "\\TodaysLinks.txt";
+			string fileName = folder + "/TodaysLinks.txt";
 			StreamWriter sw = new StreamWriter(fileName, true);
 			sw.WriteLine(title);
 			sw.WriteLine(URL);
@@ -1616,13 +1615,13 @@ namespace Transients
                 rKey.SetValue("barClear","false");
             }
             string infoDir = CurrentInfoDir();
-			string photoDir = infoDir + "\\Photos";
-			string photoLogFile = photoDir + "\\TodaysPhotos.txt";
+			string photoDir = infoDir + "/Photos";
+			string photoLogFile = photoDir + "/TodaysPhotos.txt";
 
 			if (!Directory.Exists(photoDir))
 				Directory.CreateDirectory(photoDir);
 			
-			string fcompleteName = photoDir + "\\" + pfilename;
+			string fcompleteName = photoDir + "/" + pfilename;
 			System.Diagnostics.Debug.WriteLine(fcompleteName);
 			p.Store(fcompleteName, false, 24);
 			
@@ -1647,12 +1646,12 @@ namespace Transients
                 rKey.SetValue("barClear","false");
             }
             string infoDir = CurrentInfoDir();
-            string photoDir = infoDir + "\\Photos\\ForHTML";
+            string photoDir = infoDir + "/Photos/ForHTML";
 
             if (!Directory.Exists(photoDir))
                 Directory.CreateDirectory(photoDir);
 
-            string fcompleteName = photoDir + "\\" + pfilename;
+            string fcompleteName = photoDir + "/" + pfilename;
             System.Diagnostics.Debug.WriteLine(fcompleteName);
             p.Store(fcompleteName, false, 24);
 
@@ -1675,7 +1674,7 @@ namespace Transients
 
 			string longDate = e.Start.ToLongDateString();
 			string dateStr = GetDateString(e.Start);
-			string dir = fileDirNameMain + dateStr + "\\";
+			string dir = fileDirNameMain + dateStr + "/";
 
 			// Days without a folder under the main directory are the ones not shown in bold.
 			if (!Directory.Exists(dir))
@@ -1961,7 +1960,7 @@ namespace Transients
                 this.StoreToDoListItems();
    				string dateStr = GetDateString(DateTime.Today);
                 string forHTMLstr = GenerateHTML (dateStr, System.DateTime.Today.ToLongDateString());
-                string infoDir = CurrentInfoDir() + "\\";
+                string infoDir = CurrentInfoDir() + "/";
 				string chistorynameHTML = infoDir + "tLifeMessage" + dateStr + ".html";
 				System.IO.File.Copy(forHTMLstr, chistorynameHTML, true);
                 viewForm = new Viewer (chistorynameHTML, this.fileDirNameMain);
@@ -1975,7 +1974,7 @@ namespace Transients
         private void StoreTodayListItems()
         {
             
-            string todaysLog = CurrentInfoDir() + "\\" + "TodaysItemList.txt";
+            string todaysLog = CurrentInfoDir() + "/" + "TodaysItemList.txt";
             if (System.IO.File.Exists(todaysLog))
             {
                 System.IO.File.Delete(todaysLog);
@@ -1999,7 +1998,7 @@ namespace Transients
 
         private void StoreToDoListItems()
         {
-            string todaysToDoLog = CurrentInfoDir() + "\\" + "TodaysToDoList.txt";
+            string todaysToDoLog = CurrentInfoDir() + "/" + "TodaysToDoList.txt";
             if (System.IO.File.Exists(todaysToDoLog))
             {
                 System.IO.File.Delete(todaysToDoLog);
@@ -2039,7 +2038,7 @@ namespace Transients
 			//only loads up today's list items if it exists, and if the day has changed since the last start
             if (!doesCurrDateDirExist())
             {
-                string todaysLog = CurrentInfoDir() + "\\TodaysItemList.txt";
+                string todaysLog = CurrentInfoDir() + "/TodaysItemList.txt";
                 string nextLine = "";
                 if (System.IO.File.Exists(todaysLog))
                 {
@@ -2084,7 +2083,7 @@ namespace Transients
             if (!doesCurrDateDirExist())
             {
                 string lastVal;
-                string todaysMood = CurrentInfoDir() + "\\TodaysMood.txt";
+                string todaysMood = CurrentInfoDir() + "/TodaysMood.txt";
                 if (System.IO.File.Exists(todaysMood))
                 {
                     lastVal = (string)rKey.GetValue("lastMood");
@@ -2104,7 +2103,7 @@ namespace Transients
                     }
                 }
 
-                string todaysLocation = CurrentInfoDir() + "\\TodaysLocation.txt";
+                string todaysLocation = CurrentInfoDir() + "/TodaysLocation.txt";
                 if (System.IO.File.Exists(todaysLocation))
                 {
                     lastVal = (string)rKey.GetValue("lastLocation");
@@ -2123,7 +2122,7 @@ namespace Transients
                         this.txtLocation.Refresh();
                     }
                 }
-                string todaysActivity = CurrentInfoDir() + "\\TodaysActivity.txt";
+                string todaysActivity = CurrentInfoDir() + "/TodaysActivity.txt";
                 if (System.IO.File.Exists(todaysActivity))
                 {
                     lastVal = (string)rKey.GetValue("lastActivity");
@@ -2142,7 +2141,7 @@ namespace Transients
                         this.txtActivity.Refresh();
                     }
                 }
-                string todaysComment = CurrentInfoDir() + "\\TodaysComment.txt";
+                string todaysComment = CurrentInfoDir() + "/TodaysComment.txt";
                 if (System.IO.File.Exists(todaysComment))
                 {
                     lastVal = (string)rKey.GetValue("lastComment");
@@ -2171,7 +2170,7 @@ namespace Transients
             
             if (!doesCurrDateDirExist())
             {
-                string todaysLinks = CurrentInfoDir() + "\\TodaysLinks.txt";
+                string todaysLinks = CurrentInfoDir() + "/TodaysLinks.txt";
                 if (System.IO.File.Exists(todaysLinks))
                 {
                     string nextLine1 = "";
@@ -2202,7 +2201,7 @@ namespace Transients
 			//only loads if the today's folder exists and the day has not changed since this start date
             if (!doesCurrDateDirExist())
             {
-                string photoDir = CurrentInfoDir() + "\\" + "Photos";
+                string photoDir = CurrentInfoDir() + "/" + "Photos";
                 string lastViewedFile = (string)rKey.GetValue("lastViewedPhoto");
                 if ((lastViewedFile != null) && (lastViewedFile != "") && Directory.Exists(photoDir) && File.Exists(lastViewedFile))
                 {
@@ -2359,7 +2358,7 @@ namespace Transients
         private string GenerateHTML(string dateString, string longDate)
         {
             string info = CurrentInfoDir();
-            string infoDir = info + "\\";
+            string infoDir = info + "/";
 
             string itemFieldName = infoDir + "tLife" + dateString + ".html";
             if (File.Exists(itemFieldName))
@@ -2434,7 +2433,7 @@ namespace Transients
                 sr.Close();
                 content += "</ul></div>";
             }
-            string todaysPhotos = infoDir + "Photos\\" + "TodaysPhotos.txt";
+            string todaysPhotos = infoDir + "Photos/" + "TodaysPhotos.txt";
            
 			if(File.Exists (todaysPhotos))
 			{
@@ -2445,14 +2444,14 @@ namespace Transients
 				StreamReader phr = new StreamReader(todaysPhotos, true);
 				while((photoline = phr.ReadLine()) != null)
 				{
-					string picFile = infoDir + "Photos\\" + photoline;
+					string picFile = infoDir + "Photos/" + photoline;
 					phtml.Load(picFile);	//grabs the photo from the photo directory
                     // Thumbnails fit within 240x180. For example, 800x600 becomes 240x180, and
                     // 600x800 becomes 135x180.
                     ScalePhoto(new Size(240, 180), phtml);
 					StoreHTMLPhoto(phtml, photoline);
                     // Relative to CurrentInfo, where the page is written.
-                    string htmlpicFile = "Photos\\ForHTML\\" + photoline;
+                    string htmlpicFile = "Photos/ForHTML/" + photoline;
                     content += "<img src=\"" + htmlpicFile + "\"border=\"0\" />&nbsp;&nbsp;";
 				}
 				phr.Close();
@@ -2460,7 +2459,7 @@ namespace Transients
 			}
 
             //get blog information into this form
-            string blogDir = infoDir + "BlogEntries\\" + "TodaysBlogs.txt";
+            string blogDir = infoDir + "BlogEntries/" + "TodaysBlogs.txt";
             System.Diagnostics.Debug.WriteLine("BlogDir: " + blogDir);
             // TodaysBlogs.txt lists entry file names. The first two lines of each entry file are
             // its title and the start of its text, and they are inserted as read.
@@ -2478,7 +2477,7 @@ namespace Transients
                 StreamReader sr = new StreamReader(blogDir, true);
                 while ((nextLine = sr.ReadLine()) != null)
                 {
-                    currBlogEntry = infoDir + "BlogEntries\\" + nextLine; //for each blog file name, read the two lines within;
+                    currBlogEntry = infoDir + "BlogEntries/" + nextLine; //for each blog file name, read the two lines within;
                     StreamReader be = new StreamReader(currBlogEntry, true);
                         title = be.ReadLine();
                         content2 = be.ReadLine();
@@ -2663,6 +2662,28 @@ namespace Transients
                 rKey.SetValue ("barClear", "true");
                 rKey.SetValue ("startDate", "");
             }
+        }
+
+        /// <summary>
+        /// Arms timerSwitch to tick at the next midnight.
+        /// </summary>
+        private void setTimer()
+        {
+            startUpTime = DateTime.Now;
+            changeOverTime = DateTime.Today.AddDays(1);
+            this.timerSwitch.Interval = Math.Max(1, (int) (changeOverTime - startUpTime).TotalMilliseconds);
+            this.timerSwitch.Enabled = true;
+        }
+
+        /// <summary>
+        /// Once the day has changed, creates the new day's folder. Either way the timer is armed
+        /// again for the next midnight.
+        /// </summary>
+        private void timerSwitch_Tick(object sender, System.EventArgs e)
+        {
+            if (DateTime.Now >= changeOverTime)
+                CurrentDateFileDir();
+            setTimer();
         }
         #endregion    
     
