@@ -1635,17 +1635,16 @@ namespace Transients
 		}
 
         /// <summary>
-        /// Thumbnails go to Photos\ForHTML. The page links to them by a relative path, so the HTML
-        /// file must stay in CurrentInfo.
+        /// Thumbnails go to Photos\ForHTML in infoDir, the folder the page is built in. The page
+        /// links to them by a relative path.
         /// </summary>
-        private void StoreHTMLPhoto(IPhoto p, string pfilename)
+        private void StoreHTMLPhoto(IPhoto p, string pfilename, string infoDir)
         {
             if (((string)rKey.GetValue("barClear")).Equals ("true")) 
             {
                 rKey.SetValue("startDate",GetDateString (DateTime.Today));
                 rKey.SetValue("barClear","false");
             }
-            string infoDir = CurrentInfoDir();
             string photoDir = infoDir + "/Photos/ForHTML";
 
             if (!Directory.Exists(photoDir))
@@ -1687,9 +1686,8 @@ namespace Transients
 			{
 				string chistorynameHTML = dir + "tLife" + dateStr + ".html";
 
-                // GenerateHTML reads the files in CurrentInfo. The selected date only sets the
-                // file name and the heading.
-                chistorynameHTML = this.GenerateHTML (dateStr, longDate);                
+                // GenerateHTML builds the page from the files in the selected date's folder.
+                chistorynameHTML = this.GenerateHTML (dir, dateStr, longDate);                
 
                 calViewForm = new CalendarViewer (chistorynameHTML, longDate, (string) rKey.GetValue ("name"));
                 calViewForm.Show();
@@ -1959,7 +1957,7 @@ namespace Transients
                 this.StoreTodayListItems();
                 this.StoreToDoListItems();
    				string dateStr = GetDateString(DateTime.Today);
-                string forHTMLstr = GenerateHTML (dateStr, System.DateTime.Today.ToLongDateString());
+                string forHTMLstr = GenerateHTML (CurrentInfoDir(), dateStr, System.DateTime.Today.ToLongDateString());
                 string infoDir = CurrentInfoDir() + "/";
 				string chistorynameHTML = infoDir + "tLifeMessage" + dateStr + ".html";
 				System.IO.File.Copy(forHTMLstr, chistorynameHTML, true);
@@ -2352,12 +2350,11 @@ namespace Transients
 
         #region Generated Files Event Handling
         /// <summary>
-        /// Always rebuilds tLife&lt;date&gt;.html in CurrentInfo and returns its full path. A
-        /// section appears only when its source file exists.
+        /// Always rebuilds tLife&lt;date&gt;.html in the folder info from the files in it, and
+        /// returns its full path. A section appears only when its source file exists.
         /// </summary>
-        private string GenerateHTML(string dateString, string longDate)
+        private string GenerateHTML(string info, string dateString, string longDate)
         {
-            string info = CurrentInfoDir();
             string infoDir = info + "/";
 
             string itemFieldName = infoDir + "tLife" + dateString + ".html";
@@ -2449,8 +2446,8 @@ namespace Transients
                     // Thumbnails fit within 240x180. For example, 800x600 becomes 240x180, and
                     // 600x800 becomes 135x180.
                     ScalePhoto(new Size(240, 180), phtml);
-					StoreHTMLPhoto(phtml, photoline);
-                    // Relative to CurrentInfo, where the page is written.
+					StoreHTMLPhoto(phtml, photoline, info);
+                    // Relative to the folder the page is written in.
                     string htmlpicFile = "Photos/ForHTML/" + photoline;
                     content += "<img src=\"" + htmlpicFile + "\"border=\"0\" />&nbsp;&nbsp;";
 				}

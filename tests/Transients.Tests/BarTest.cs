@@ -77,6 +77,25 @@ namespace Transients.Tests
             timer.Start();
         }
 
+        /// <summary>Types text into a box of the bar and presses Enter there.</summary>
+        protected void Enter(string box, string text)
+        {
+            Control control = Field<Control>(box);
+            Bar.ActiveControl = control;
+            control.Text = text;
+            Call(box + "_KeyDown", control, new KeyEventArgs(Keys.Return));
+        }
+
+        protected void Drop(string handler, string format, object data)
+        {
+            Call(handler, Bar, new DragEventArgs(new DataObject(format, data), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None));
+        }
+
+        protected void Choose(DateTime date)
+        {
+            Call("historyCalendar_DateSelected", Bar, new DateRangeEventArgs(date, date));
+        }
+
         protected static void Click(Form form, string button)
         {
             ((Button) form.Controls.Find(button, true)[0]).PerformClick();

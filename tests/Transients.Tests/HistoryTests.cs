@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Transients.Tests
+{
+    public class HistoryTests : BarTest
+    {
+        [Fact]
+        public void ArchivedDayShowsItsOwnContent()
+        {
+            Start();
+            Enter("txtMood", "sunny");
+            Drop("LinkDragDrop", DataFormats.UnicodeText, "http://a.example/\nA link");
+            Enter("txtToday", "walked");
+            OnForm<Archive>(f => Click(f, "btnOK"));
+            Call("menuClearBar_Click", Bar, EventArgs.Empty);
+            Assert.Empty(Field<ListBox>("lstToday").Items);
+
+            Choose(DateTime.Today);
+
+            string page = Read(Main + Today + "/tLife" + Today + ".html");
+            Assert.Contains("sunny", page);
+            Assert.Contains("A link", page);
+            Assert.Contains("walked", page);
+            Assert.False(File.Exists(Info + "tLife" + Today + ".html"));
+            Assert.Contains(DateTime.Today.ToLongDateString(), Application.OpenForms.OfType<CalendarViewer>().Single().Text);
+        }
+    }
+}
