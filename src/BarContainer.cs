@@ -269,7 +269,7 @@ namespace Transients
             this.rtxtComment.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.Vertical;
             this.rtxtComment.Size = new System.Drawing.Size(120, 39);
             this.rtxtComment.TabIndex = 9;
-            this.rtxtComment.Text = "click to enter personal comment ";
+            this.rtxtComment.Text = "click to enter personal comment";
             this.rtxtComment.KeyDown += new System.Windows.Forms.KeyEventHandler(this.rtxtComment_KeyDown);
             this.rtxtComment.Leave += new System.EventHandler(this.rtxtComment_Leave);
             this.rtxtComment.MouseDown += new System.Windows.Forms.MouseEventHandler(this.rtxtComment_MouseDown);
