@@ -9,6 +9,31 @@ namespace Transients.Tests
     public class HistoryTests : BarTest
     {
         [Fact]
+        public void DateWithoutFolderSaysNoEntries()
+        {
+            Start();
+            string caption = null;
+            OnForm<Form>(f => { caption = f.Text; f.Close(); }, "Sorry");
+            Choose(DateTime.Today);
+            Assert.Equal("Sorry", caption);
+            Assert.Empty(Application.OpenForms.OfType<CalendarViewer>());
+        }
+
+        [Fact]
+        public void CalendarBoldsStoredDatesFromTheMinimumDate()
+        {
+            DateTime first = DateTime.Today.AddDays(-40);
+            Reg.SetValue("MinimumDate", first.Ticks);
+            Directory.CreateDirectory(Main);
+            File.WriteAllBytes(Main + "date.data", BitConverter.GetBytes(first.Ticks).Concat(BitConverter.GetBytes(DateTime.Today.AddDays(-1).Ticks)).ToArray());
+            Start();
+
+            MonthCalendar calendar = Field<MonthCalendar>("historyCalendar");
+            Assert.Equal(first, calendar.MinDate);
+            Assert.Equal(new[] { first, DateTime.Today.AddDays(-1) }, calendar.BoldedDates);
+        }
+
+        [Fact]
         public void ArchivedDayShowsItsOwnContent()
         {
             Start();
