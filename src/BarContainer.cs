@@ -1640,11 +1640,6 @@ namespace Transients
         /// </summary>
         private void StoreHTMLPhoto(IPhoto p, string pfilename, string infoDir)
         {
-            if (((string)rKey.GetValue("barClear")).Equals ("true")) 
-            {
-                rKey.SetValue("startDate",GetDateString (DateTime.Today));
-                rKey.SetValue("barClear","false");
-            }
             string photoDir = infoDir + "/Photos/ForHTML";
 
             if (!Directory.Exists(photoDir))

@@ -36,9 +36,12 @@ namespace Transients.Tests
         [Fact]
         public void ArchivedDayShowsItsOwnContent()
         {
+            string picture = Path.Combine(Home, "pic.png");
+            new System.Drawing.Bitmap(40, 30).Save(picture);
             Start();
             Enter("txtMood", "sunny");
             Drop("LinkDragDrop", DataFormats.UnicodeText, "http://a.example/\nA link");
+            Drop("PhotoDragDrop", DataFormats.FileDrop, new[] { picture });
             Enter("txtToday", "walked");
             OnForm<Archive>(f => Click(f, "btnOK"));
             Call("menuClearBar_Click", Bar, EventArgs.Empty);
@@ -50,7 +53,11 @@ namespace Transients.Tests
             Assert.Contains("sunny", page);
             Assert.Contains("A link", page);
             Assert.Contains("walked", page);
+            Assert.Contains("src=\"Photos/ForHTML/pic.png\"", page);
+            Assert.True(File.Exists(Main + Today + "/Photos/ForHTML/pic.png"));
             Assert.False(File.Exists(Info + "tLife" + Today + ".html"));
+            // Showing an archived day leaves the cleared bar clear.
+            Assert.Equal("true", Reg.GetValue("barClear"));
             Assert.Contains(DateTime.Today.ToLongDateString(), Application.OpenForms.OfType<CalendarViewer>().Single().Text);
         }
     }
