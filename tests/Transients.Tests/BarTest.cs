@@ -96,9 +96,23 @@ namespace Transients.Tests
             Call("historyCalendar_DateSelected", Bar, new DateRangeEventArgs(date, date));
         }
 
+        protected static T Part<T>(Form form, string name) where T : Control
+        {
+            return (T) form.Controls.Find(name, true)[0];
+        }
+
         protected static void Click(Form form, string button)
         {
-            ((Button) form.Controls.Find(button, true)[0]).PerformClick();
+            Part<Button>(form, button).PerformClick();
+        }
+
+        /// <summary>Writes a blank picture of that size to ~/pic.png and returns its path.</summary>
+        protected static string Picture(int width, int height)
+        {
+            string picture = Path.Combine(Home, "pic.png");
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(width, height))
+                bitmap.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+            return picture;
         }
 
         protected static string Read(string file)

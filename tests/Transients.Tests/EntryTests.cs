@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -100,9 +99,7 @@ namespace Transients.Tests
         [InlineData(1000, 2000, 640, 1280)]
         public void DroppedPhotoIsCappedShownAndStored(int width, int height, int storedWidth, int storedHeight)
         {
-            string picture = Path.Combine(Home, "pic.png");
-            using (Bitmap bitmap = new Bitmap(width, height))
-                bitmap.Save(picture, ImageFormat.Png);
+            string picture = Picture(width, height);
             Start();
 
             Drop("PhotoDragDrop", DataFormats.FileDrop, new[] { picture });

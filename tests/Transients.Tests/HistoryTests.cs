@@ -36,8 +36,7 @@ namespace Transients.Tests
         [Fact]
         public void ArchivedDayShowsItsOwnContent()
         {
-            string picture = Path.Combine(Home, "pic.png");
-            new System.Drawing.Bitmap(40, 30).Save(picture);
+            string picture = Picture(40, 30);
             Start();
             Enter("txtMood", "sunny");
             Drop("LinkDragDrop", DataFormats.UnicodeText, "http://a.example/\nA link");

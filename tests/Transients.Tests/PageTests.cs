@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -72,7 +71,7 @@ namespace Transients.Tests
                 Assert.Equal("Error sending Today Message", caption);
                 Assert.False(listener.Pending());
 
-                viewer.Controls.Find("txtTo", true)[0].Text = "friend@localhost";
+                Part<TextBox>(viewer, "txtTo").Text = "friend@localhost";
                 string mail = null;
                 Thread server = new Thread(() => mail = Serve(listener));
                 server.Start();
@@ -102,8 +101,8 @@ namespace Transients.Tests
 
             Call("btnEntry_Click", Bar, EventArgs.Empty);
             BlogEntry blog = Application.OpenForms.OfType<BlogEntry>().Single();
-            blog.Controls.Find("txtTitle", true)[0].Text = "Day one";
-            blog.Controls.Find("txtEntry", true)[0].Text = "It began\r\nand went on";
+            Part<TextBox>(blog, "txtTitle").Text = "Day one";
+            Part<TextBox>(blog, "txtEntry").Text = "It began\r\nand went on";
             Click(blog, "btnPost");
 
             string name = File.ReadAllLines(Info + "BlogEntries/TodaysBlogs.txt").Single();
@@ -118,8 +117,7 @@ namespace Transients.Tests
         [Fact]
         public void ClearBarArchivesTheDayAndEmptiesTheBar()
         {
-            string picture = Path.Combine(Home, "pic.png");
-            new Bitmap(40, 30).Save(picture);
+            string picture = Picture(40, 30);
             Start();
             Enter("txtMood", "calm");
             Enter("txtToday", "read");

@@ -24,12 +24,12 @@ namespace Transients.Tests
         {
             OnForm<Intro>(f =>
             {
-                f.Controls.Find("txtName", true)[0].Text = "Ann";
-                f.Controls.Find("txtBlogName", true)[0].Text = "Ann's days";
-                f.Controls.Find("txtBlogAddress", true)[0].Text = "http://blog.example/ann";
-                f.Controls.Find("txtBlogPassword", true)[0].Text = "secret";
-                ((CheckBox) f.Controls.Find("chkMSN", true)[0]).Checked = true;
-                ((ComboBox) f.Controls.Find("cboPushToIM", true)[0]).SelectedItem = "Comment";
+                Part<TextBox>(f, "txtName").Text = "Ann";
+                Part<TextBox>(f, "txtBlogName").Text = "Ann's days";
+                Part<TextBox>(f, "txtBlogAddress").Text = "http://blog.example/ann";
+                Part<TextBox>(f, "txtBlogPassword").Text = "secret";
+                Part<CheckBox>(f, "chkMSN").Checked = true;
+                Part<ComboBox>(f, "cboPushToIM").SelectedItem = "Comment";
                 Click(f, "btnOK");
             });
             Start(false);
@@ -69,9 +69,9 @@ namespace Transients.Tests
             string shown = null;
             OnForm<Intro>(f =>
             {
-                shown = f.Controls.Find("txtName", true)[0].Text + "," + ((CheckBox) f.Controls.Find("chkMSN", true)[0]).Checked
-                    + "," + ((ComboBox) f.Controls.Find("cboPushToIM", true)[0]).SelectedItem;
-                f.Controls.Find("txtName", true)[0].Text = "Bea";
+                shown = Part<TextBox>(f, "txtName").Text + "," + Part<CheckBox>(f, "chkMSN").Checked
+                    + "," + Part<ComboBox>(f, "cboPushToIM").SelectedItem;
+                Part<TextBox>(f, "txtName").Text = "Bea";
                 Click(f, "btnOK");
             });
             Call("menuProfile_Click", Bar, EventArgs.Empty);
@@ -81,7 +81,7 @@ namespace Transients.Tests
 
             OnForm<Intro>(f =>
             {
-                f.Controls.Find("txtName", true)[0].Text = "Cy";
+                Part<TextBox>(f, "txtName").Text = "Cy";
                 Click(f, "btnCancel");
             });
             Call("menuProfile_Click", Bar, EventArgs.Empty);
@@ -91,8 +91,7 @@ namespace Transients.Tests
         [Fact]
         public void SecondStartRestoresTheDayAndOffersTheArchive()
         {
-            string picture = Path.Combine(Home, "pic.png");
-            new System.Drawing.Bitmap(40, 30).Save(picture);
+            string picture = Picture(40, 30);
             Start();
             Enter("txtMood", "calm");
             Enter("txtLocation", "park");
