@@ -1789,12 +1789,15 @@ namespace Transients
 
         #region Today Menu Event Handlers
        /// <summary>
-       /// Needs a selected row, which the list's MouseDown handler sets before the context menu
-       /// opens. The finished task goes to the top of the Today list.
+       /// Works on the row that the list's MouseDown handler selects before the context menu
+       /// opens. With no row selected, this and the other menu items do nothing. The finished
+       /// task goes to the top of the Today list.
        /// </summary>
        private void menuMoveTask_Click(object sender, System.EventArgs e)
             {
                 int index = lstToDo.SelectedIndex;
+                if (index == -1)
+                    return;
                 string selectedItem = lstToDo.Items[index].ToString();
                 lstToday.Items.Insert(0, selectedItem);
                 lstToDo.Items.RemoveAt(index);
@@ -1803,6 +1806,8 @@ namespace Transients
         private void menuUp_Click(object sender, System.EventArgs e)
         {
             int index = lstToday.SelectedIndex;
+            if (index == -1)
+                return;
             string selectedItem = lstToday.Items[index].ToString();
             System.Diagnostics.Debug.WriteLine(index.ToString());
 
@@ -1816,6 +1821,8 @@ namespace Transients
         private void menuUpToDo_Click(object sender, System.EventArgs e)
         {
             int index = lstToDo.SelectedIndex;
+            if (index == -1)
+                return;
             string selectedItem = lstToDo.Items[index].ToString();
             System.Diagnostics.Debug.WriteLine(index.ToString());
 
@@ -1829,6 +1836,8 @@ namespace Transients
         private void menuDown_Click(object sender, System.EventArgs e)
         {
             int index = lstToday.SelectedIndex;
+            if (index == -1)
+                return;
             string selectedItem = lstToday.Items[index].ToString();
             if (index < lstToday.Items.Count - 1)
             {
@@ -1839,6 +1848,8 @@ namespace Transients
         private void menuDownToDo_Click(object sender, System.EventArgs e)
         {
             int index = lstToDo.SelectedIndex;
+            if (index == -1)
+                return;
             string selectedItem = lstToDo.Items[index].ToString();
             if (index < lstToDo.Items.Count - 1)
             {
@@ -1850,6 +1861,8 @@ namespace Transients
         private void menuRemove_Click(object sender, System.EventArgs e)
         {
             int index = lstToday.SelectedIndex;
+            if (index == -1)
+                return;
             System.Diagnostics.Debug.WriteLine(sender.ToString());
             lstToday.Items.RemoveAt(index);
         }
@@ -1857,6 +1870,8 @@ namespace Transients
         private void menuRemoveToDo_Click(object sender, System.EventArgs e)
         {
             int index = lstToDo.SelectedIndex;
+            if (index == -1)
+                return;
             System.Diagnostics.Debug.WriteLine(sender.ToString());
             lstToDo.Items.RemoveAt(index);
         }
@@ -1868,6 +1883,8 @@ namespace Transients
         private void menuEdit_Click(object sender, System.EventArgs e)
         {
             int index = lstToday.SelectedIndex;
+            if (index == -1)
+                return;
             string selectedItem = lstToday.Items[index].ToString();
             selectedItem = selectedItem.Substring(1);
             this.txtToday.ForeColor = Color.Black;
@@ -1881,6 +1898,8 @@ namespace Transients
         private void menuEditToDo_Click(object sender, System.EventArgs e)
         {
             int index = lstToDo.SelectedIndex;
+            if (index == -1)
+                return;
             string selectedItem = lstToDo.Items[index].ToString();
             selectedItem = selectedItem.Substring(1);
             this.txtToDo.ForeColor = Color.Black;
@@ -1894,7 +1913,7 @@ namespace Transients
 
         /// <summary>
         /// A right click does not select a ListBox row by itself, so the row is worked out from the
-        /// pointer. With ItemHeight 13 and Y 30, the index is 2.
+        /// pointer and the first shown row. With ItemHeight 13, Y 30 and TopIndex 5, the index is 7.
         /// </summary>
         private void lstToday_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
@@ -1904,7 +1923,7 @@ namespace Transients
                 else if (e.Button == System.Windows.Forms.MouseButtons.Left)
                 System.Diagnostics.Debug.WriteLine ("Left Button Clicked");
 
-                index = (int) (e.Y / this.lstToday.ItemHeight);                
+                index = this.lstToday.TopIndex + (int) (e.Y / this.lstToday.ItemHeight);                
                 
                 System.Diagnostics.Debug.WriteLine ("Item height = " + lstToday.ItemHeight.ToString());
                 System.Diagnostics.Debug.WriteLine ("X position = " + e.X.ToString());
@@ -1926,7 +1945,7 @@ namespace Transients
                 else if (e.Button == System.Windows.Forms.MouseButtons.Left)
                 System.Diagnostics.Debug.WriteLine ("Left Button Clicked");
 
-                index = (int) (e.Y / this.lstToDo.ItemHeight);                
+                index = this.lstToDo.TopIndex + (int) (e.Y / this.lstToDo.ItemHeight);                
                 
                 System.Diagnostics.Debug.WriteLine ("Item height = " + lstToDo.ItemHeight.ToString());
                 System.Diagnostics.Debug.WriteLine ("X position = " + e.X.ToString());

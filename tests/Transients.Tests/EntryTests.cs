@@ -118,6 +118,10 @@ namespace Transients.Tests
         {
             Start();
             ListBox list = Field<ListBox>("lstToday");
+            // A right click on the empty list selects nothing, so the menu items do nothing.
+            Call("lstToday_MouseDown", list, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            foreach (string menu in new[] { "menuUp_Click", "menuDown_Click", "menuRemove_Click", "menuEdit_Click" })
+                Call(menu, Bar, EventArgs.Empty);
             foreach (string item in new[] { "a", "", "b", "c" })
                 Enter("txtToday", item);
             Assert.Equal(new[] { " c", " b", " a" }, list.Items.Cast<string>());
@@ -133,6 +137,13 @@ namespace Transients.Tests
             Call("menuEdit_Click", Bar, EventArgs.Empty);
             Assert.Equal(new[] { " a" }, list.Items.Cast<string>());
             Assert.Equal("c", Field<TextBox>("txtToday").Text);
+
+            // Once the list has scrolled, a right click picks the row shown under the pointer.
+            for (int i = 0; i < 30; i++)
+                Enter("txtToday", "more");
+            list.TopIndex = 10;
+            Call("lstToday_MouseDown", list, new MouseEventArgs(MouseButtons.Right, 1, 5, list.ItemHeight + 1, 0));
+            Assert.Equal(11, list.SelectedIndex);
         }
 
         [Fact]
@@ -140,6 +151,10 @@ namespace Transients.Tests
         {
             Start();
             ListBox list = Field<ListBox>("lstToDo");
+            // A right click on the empty list selects nothing, so the menu items do nothing.
+            Call("lstToDo_MouseDown", list, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            foreach (string menu in new[] { "menuMoveTask_Click", "menuUpToDo_Click", "menuDownToDo_Click", "menuRemoveToDo_Click", "menuEditToDo_Click" })
+                Call(menu, Bar, EventArgs.Empty);
             foreach (string item in new[] { "a", "", "b", "c", "d" })
                 Enter("txtToDo", item);
             Assert.Equal(new[] { " d", " c", " b", " a" }, list.Items.Cast<string>());
@@ -157,6 +172,13 @@ namespace Transients.Tests
             Assert.Equal(new[] { " b" }, list.Items.Cast<string>());
             Assert.Equal("a", Field<TextBox>("txtToDo").Text);
             Assert.Equal(new[] { " d" }, Field<ListBox>("lstToday").Items.Cast<string>());
+
+            // Once the list has scrolled, a right click picks the row shown under the pointer.
+            for (int i = 0; i < 30; i++)
+                Enter("txtToDo", "more");
+            list.TopIndex = 10;
+            Call("lstToDo_MouseDown", list, new MouseEventArgs(MouseButtons.Right, 1, 5, list.ItemHeight + 1, 0));
+            Assert.Equal(11, list.SelectedIndex);
         }
     }
 }
