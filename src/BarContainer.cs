@@ -2663,11 +2663,24 @@ namespace Transients
             else 
             {
                 string oldName = this.fileDirNameMain + (string) rKey.GetValue ("startDate");
-                // Directory.Move fails if the target exists, so an earlier folder with the same
-                // date name is deleted with all its contents.
+                // Directory.Move fails if the target exists, so the files go one by one into an
+                // earlier folder with the same date name. Its logs and lists run on with the new
+                // lines; the to-do list, photos and pages of the same name are replaced.
                 if (Directory.Exists(oldName))
-                    Directory.Delete(oldName, true);
-                Directory.Move(this.CurrentInfoDir(), oldName);
+                {
+                    foreach (string file in Directory.GetFiles(this.CurrentInfoDir(), "*", SearchOption.AllDirectories))
+                    {
+                        string target = oldName + file.Substring(this.CurrentInfoDir().Length);
+                        Directory.CreateDirectory(Path.GetDirectoryName(target));
+                        if (file.EndsWith(".txt") && !file.EndsWith("TodaysToDoList.txt"))
+                            File.AppendAllText(target, File.ReadAllText(file));
+                        else
+                            File.Copy(file, target, true);
+                    }
+                    Directory.Delete(this.CurrentInfoDir(), true);
+                }
+                else
+                    Directory.Move(this.CurrentInfoDir(), oldName);
                 // Recreates an empty CurrentInfo for the next session's files.
                 this.CurrentInfoDir();
                 rKey.SetValue ("barClear", "true");

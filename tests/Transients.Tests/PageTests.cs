@@ -138,6 +138,16 @@ namespace Transients.Tests
             Assert.Equal(new[] { " call" }, Field<ListBox>("lstToDo").Items.Cast<string>());
             Assert.Equal("true", Reg.GetValue("barClear"));
 
+            // A second archive the same day joins the first.
+            Enter("txtMood", "tired");
+            Enter("txtToday", "slept");
+            OnForm<Archive>(f => Click(f, "btnOK"));
+            Call("menuClearBar_Click", Bar, EventArgs.Empty);
+            Assert.Matches("calm.*\\n.*tired", Read(Main + Today + "/TodaysMood.txt"));
+            Assert.Equal(new[] { " read", " slept" }, File.ReadAllLines(Main + Today + "/TodaysItemList.txt"));
+            Assert.Equal(new[] { " call" }, File.ReadAllLines(Main + Today + "/TodaysToDoList.txt"));
+            Assert.True(File.Exists(Main + Today + "/Photos/pic.png"));
+
             string caption = null;
             OnForm<Archive>(f => Click(f, "btnOK"));
             OnForm<Form>(f => { caption = f.Text; f.Close(); }, "");
