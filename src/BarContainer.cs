@@ -1535,7 +1535,10 @@ namespace Transients
 			// StorePhoto wrote.
 			Photo copyOfP = (Photo) p.Copy(0, 0, 0, 0, PhotoCopyStyle.pcsSimple);
 			ScalePhoto(new Size(this.PhotoBox.Width, this.PhotoBox.Height), copyOfP);
+			Image shownImage = this.PhotoBox.Image;
 			this.PhotoBox.Image = Image.FromHbitmap((IntPtr) copyOfP.Hbitmap);
+			if (shownImage != null)
+				shownImage.Dispose();
 		}
 
 		/// <summary>
