@@ -1479,6 +1479,9 @@ namespace Transients
         private void lstLink_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             ListBox allLinks = (ListBox) sender;
+            // Clear Bar empties the list, which leaves no row selected.
+            if (allLinks.SelectedIndex == -1)
+                return;
             WebLabel currLink = new WebLabel();
             currLink = (WebLabel) allLinks.Items[allLinks.SelectedIndex];
             try 
