@@ -2674,16 +2674,17 @@ namespace Transients
                 // lines; the to-do list, photos and pages of the same name are replaced.
                 if (Directory.Exists(oldName))
                 {
-                    foreach (string file in Directory.GetFiles(this.CurrentInfoDir(), "*", SearchOption.AllDirectories))
+                    string infoDir = this.CurrentInfoDir();
+                    foreach (string file in Directory.GetFiles(infoDir, "*", SearchOption.AllDirectories))
                     {
-                        string target = oldName + file.Substring(this.CurrentInfoDir().Length);
+                        string target = oldName + file.Substring(infoDir.Length);
                         Directory.CreateDirectory(Path.GetDirectoryName(target));
                         if (file.EndsWith(".txt") && !file.EndsWith("TodaysToDoList.txt"))
                             File.AppendAllText(target, File.ReadAllText(file));
                         else
                             File.Copy(file, target, true);
                     }
-                    Directory.Delete(this.CurrentInfoDir(), true);
+                    Directory.Delete(infoDir, true);
                 }
                 else
                     Directory.Move(this.CurrentInfoDir(), oldName);
