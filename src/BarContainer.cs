@@ -1002,8 +1002,6 @@ namespace Transients
                     Object minimumDate = rKey.GetValue("MinimumDate");
                     if (minimumDate == null)
                         rKey.SetValue("MinimumDate", DateTime.Today.Ticks);
-                    DateTime firstOfTheMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
-                    long ticksFirstMonDay = firstOfTheMonth.Ticks;
                     AddDateToCalendar(DateTime.Today.Ticks);
                 }
             return subDir;
@@ -1036,9 +1034,7 @@ namespace Transients
             string stryear = dateToConvert.Year.ToString();
             string strmonth = dateToConvert.Month.ToString();
             string strday = dateToConvert.Day.ToString();
-            string fileName;
-            fileName = stryear + "-" + strmonth + "-" + strday;
-            return fileName;
+            return stryear + "-" + strmonth + "-" + strday;
         }
         #endregion
         
@@ -1092,9 +1088,7 @@ namespace Transients
         private System.Windows.Forms.DialogResult updateProperties()
         {
               introForm = new Intro(this.fileDirNameMain);
-             DialogResult dlgResult;
-             dlgResult = introForm.ShowDialog();
-             return dlgResult;
+             return introForm.ShowDialog();
         }
         #endregion
 
@@ -1482,8 +1476,7 @@ namespace Transients
             // Clear Bar empties the list, which leaves no row selected.
             if (allLinks.SelectedIndex == -1)
                 return;
-            WebLabel currLink = new WebLabel();
-            currLink = (WebLabel) allLinks.Items[allLinks.SelectedIndex];
+            WebLabel currLink = (WebLabel) allLinks.Items[allLinks.SelectedIndex];
             try 
             {                            
                 ProcessStartInfo startInfo = new ProcessStartInfo (currLink.Url);
@@ -1681,14 +1674,12 @@ namespace Transients
 			{
 				string message = "No entries were made on this date.\n Dates with entries are bolded.";
 				string caption = "Sorry";
-				DialogResult result = MessageBox.Show(this, message, caption, System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show(this, message, caption, System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 			else
 			{
-				string chistorynameHTML = dir + "tLife" + dateStr + ".html";
-
                 // GenerateHTML builds the page from the files in the selected date's folder.
-                chistorynameHTML = this.GenerateHTML (dir, dateStr, longDate);                
+                string chistorynameHTML = this.GenerateHTML (dir, dateStr, longDate);                
 
                 calViewForm = new CalendarViewer (chistorynameHTML, longDate, (string) rKey.GetValue ("name"));
                 calViewForm.Show();
@@ -1929,7 +1920,7 @@ namespace Transients
                 else if (e.Button == System.Windows.Forms.MouseButtons.Left)
                 System.Diagnostics.Debug.WriteLine ("Left Button Clicked");
 
-                index = this.lstToday.TopIndex + (int) (e.Y / this.lstToday.ItemHeight);                
+                index = this.lstToday.TopIndex + e.Y / this.lstToday.ItemHeight;                
                 
                 System.Diagnostics.Debug.WriteLine ("Item height = " + lstToday.ItemHeight.ToString());
                 System.Diagnostics.Debug.WriteLine ("X position = " + e.X.ToString());
@@ -1951,7 +1942,7 @@ namespace Transients
                 else if (e.Button == System.Windows.Forms.MouseButtons.Left)
                 System.Diagnostics.Debug.WriteLine ("Left Button Clicked");
 
-                index = this.lstToDo.TopIndex + (int) (e.Y / this.lstToDo.ItemHeight);                
+                index = this.lstToDo.TopIndex + e.Y / this.lstToDo.ItemHeight;                
                 
                 System.Diagnostics.Debug.WriteLine ("Item height = " + lstToDo.ItemHeight.ToString());
                 System.Diagnostics.Debug.WriteLine ("X position = " + e.X.ToString());
