@@ -1271,8 +1271,8 @@ namespace Transients
                 rKey.SetValue("barClear","false");
             }
 
-			string lastRetrieval = (string) rKey.GetValue ("lastLocation");
-			if (!location.Equals (lastRetrieval))
+			string lastLocation = (string) rKey.GetValue ("lastLocation");
+			if (!location.Equals (lastLocation))
 			{
 				string time = DateTime.Now.ToShortTimeString();
 				System.Diagnostics.Debug.WriteLine(time);
@@ -1337,8 +1337,8 @@ namespace Transients
                 rKey.SetValue("startDate", GetDateString(DateTime.Today));
                 rKey.SetValue("barClear", "false");
             }
-			string lastRetrieval = (string) rKey.GetValue ("lastActivity");
-			if (!activity.Equals (lastRetrieval))
+			string lastActivity = (string) rKey.GetValue ("lastActivity");
+			if (!activity.Equals (lastActivity))
 			{
 				string time = DateTime.Now.ToShortTimeString();
 				System.Diagnostics.Debug.WriteLine(time);
@@ -1403,8 +1403,8 @@ namespace Transients
                 rKey.SetValue("startDate", GetDateString(DateTime.Today));
                 rKey.SetValue("barClear", "false");
             }
-            string lastRetrieval = (string)rKey.GetValue("lastComment");
-            if (!comment.Equals(lastRetrieval))
+            string lastComment = (string)rKey.GetValue("lastComment");
+            if (!comment.Equals(lastComment))
             {
                 string time = DateTime.Now.ToShortTimeString();
                 System.Diagnostics.Debug.WriteLine(time);
@@ -2368,11 +2368,11 @@ namespace Transients
         {
             string infoDir = info + "/";
 
-            string itemFieldName = infoDir + "tLife" + dateString + ".html";
-            if (File.Exists(itemFieldName))
-                File.Delete(itemFieldName);
+            string htmlFile = infoDir + "tLife" + dateString + ".html";
+            if (File.Exists(htmlFile))
+                File.Delete(htmlFile);
 
-            StreamWriter sw = new StreamWriter(itemFieldName, true);
+            StreamWriter sw = new StreamWriter(htmlFile, true);
 
             string content = "<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=ISO-8859-1\" />";
             content += "<title>Today Message</title></head><body style=\"font-family:  Arial, Helvetica, sans-serif; font-size: 76%\">";
@@ -2585,7 +2585,7 @@ namespace Transients
 
 			sw.Write(content);
 			sw.Close();
-			return itemFieldName;
+			return htmlFile;
 
 				
 		}
