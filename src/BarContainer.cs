@@ -1423,9 +1423,9 @@ namespace Transients
         }
         #endregion //private comment event handler
 
-        #endregion //mood, location, acitivity and personal comment event handlers
+        #endregion //mood, location, activity and personal comment event handlers
 
-        #region Tips Event Handlers
+        #region Link Event Handlers
         private void LinkDragEnter(object sender, System.Windows.Forms.DragEventArgs e)
         {
            if ((e.Data.GetDataPresent(DataFormats.UnicodeText)) && ((e.AllowedEffect & DragDropEffects.Copy) != 0) 
@@ -2602,7 +2602,7 @@ namespace Transients
         }
 
 		#endregion
-        #region Rest code
+        #region Blog Password, Clear Bar and Day Change
         /// <summary>
         /// Moves a password from the registry into pass.data the first time one is seen, then
         /// blanks the registry value. If pass.data already exists, the registry value is only
