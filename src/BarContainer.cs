@@ -1579,8 +1579,8 @@ namespace Transients
                     // 2000x2000 becomes 1280x1280.
                     if ((p.Width > p.Height) && (p.Width > 1024))
                     {
-                        double factor = (1024.0 / p.Width) * p.Height;
-                        p.Resize(1024, (int) factor, true);
+                        double newHeight = (1024.0 / p.Width) * p.Height;
+                        p.Resize(1024, (int) newHeight, true);
                     }     
                     else if (p.Height > 1280)
                     {
@@ -1588,8 +1588,8 @@ namespace Transients
                          * Note: 1280 * 1024 is generally the screen resolution.  For a web page, I don't want a photo
                          * that is bigger because they would have to do a lot of shifting left and right or up and down.
                          */
-                        double factor = (1280.0 / p.Height) * p.Width;
-                        p.Resize((int) factor, 1280, true);   
+                        double newWidth = (1280.0 / p.Height) * p.Width;
+                        p.Resize((int) newWidth, 1280, true);   
                     }
 					UpdatePhoto(p);
 					System.Diagnostics.Debug.WriteLine(System.IO.Path.GetFileName(strArray[0]));
@@ -1679,9 +1679,9 @@ namespace Transients
 			else
 			{
                 // GenerateHTML builds the page from the files in the selected date's folder.
-                string chistorynameHTML = this.GenerateHTML (dir, dateStr, longDate);                
+                string historyPage = this.GenerateHTML (dir, dateStr, longDate);                
 
-                calViewForm = new CalendarViewer (chistorynameHTML, longDate, (string) rKey.GetValue ("name"));
+                calViewForm = new CalendarViewer (historyPage, longDate, (string) rKey.GetValue ("name"));
                 calViewForm.Show();
 			}
 			System.Diagnostics.Debug.WriteLine("Date Selected: Start = " + e.Start.ToShortDateString() + " : End = " + e.End.ToShortDateString());
@@ -1968,11 +1968,11 @@ namespace Transients
                 this.StoreTodayListItems();
                 this.StoreToDoListItems();
    				string dateStr = GetDateString(DateTime.Today);
-                string forHTMLstr = GenerateHTML (CurrentInfoDir(), dateStr, System.DateTime.Today.ToLongDateString());
+                string todayPage = GenerateHTML (CurrentInfoDir(), dateStr, System.DateTime.Today.ToLongDateString());
                 string infoDir = CurrentInfoDir() + "/";
-				string chistorynameHTML = infoDir + "tLifeMessage" + dateStr + ".html";
-				System.IO.File.Copy(forHTMLstr, chistorynameHTML, true);
-                viewForm = new Viewer (chistorynameHTML, this.fileDirNameMain);
+				string messagePage = infoDir + "tLifeMessage" + dateStr + ".html";
+				System.IO.File.Copy(todayPage, messagePage, true);
+                viewForm = new Viewer (messagePage, this.fileDirNameMain);
                 viewForm.Show();
          }
 
@@ -2219,8 +2219,8 @@ namespace Transients
                     // become 1280, matching PhotoDragDrop.
                     if ((p.Width > p.Height) && (p.Width > 1024))
                     {
-                        double factor = (1024.0 / p.Width) * p.Height;
-                        p.Resize(1024, (int)factor, true);
+                        double newHeight = (1024.0 / p.Width) * p.Height;
+                        p.Resize(1024, (int)newHeight, true);
                     }
                     else if (p.Height > 1280)
                     {
@@ -2228,8 +2228,8 @@ namespace Transients
                          * Note: 1280 * 1024 is generally the screen resolution.  For a web page, I don't want a photo
                          * that is bigger because they would have to do a lot of shifting left and right or up and down.
                          */
-                        double factor = (1280.0 / p.Height) * p.Width;
-                        p.Resize((int)factor, 1280, true);
+                        double newWidth = (1280.0 / p.Height) * p.Width;
+                        p.Resize((int)newWidth, 1280, true);
                     }
                     this.UpdatePhoto(p);
                 }
@@ -2480,7 +2480,7 @@ namespace Transients
                 content += "<div style=\"font-family:Arial, Helvetica, sans-serif\"><ul style = \"list-style: disc\">";
                 string nextLine = "";
                 string title = "";
-                string content2 = "";
+                string entryStart = "";
                 string currBlogEntry;
                 StreamReader sr = new StreamReader(blogDir, true);
                 while ((nextLine = sr.ReadLine()) != null)
@@ -2488,10 +2488,10 @@ namespace Transients
                     currBlogEntry = infoDir + "BlogEntries/" + nextLine; //for each blog file name, read the two lines within;
                     StreamReader be = new StreamReader(currBlogEntry, true);
                         title = be.ReadLine();
-                        content2 = be.ReadLine();
+                        entryStart = be.ReadLine();
                     content = content + "<p style = \"margin: 0.8em 0\"><li style = \"color: #4f4e3a; line-height: 1.8em\">";
                     content += title;
-                    content = content + content2 + " ... ";
+                    content = content + entryStart + " ... ";
                     content += "</li></p>";
                     be.Close();
                 }
