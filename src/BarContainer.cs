@@ -2663,9 +2663,9 @@ namespace Transients
                 // Directory.Move fails if the target exists, so the files go one by one into an
                 // earlier folder with the same date name. Its logs and lists run on with the new
                 // lines; the to-do list, photos and pages of the same name are replaced.
+                string infoDir = this.CurrentInfoDir();
                 if (Directory.Exists(oldName))
                 {
-                    string infoDir = this.CurrentInfoDir();
                     foreach (string file in Directory.GetFiles(infoDir, "*", SearchOption.AllDirectories))
                     {
                         string target = oldName + file.Substring(infoDir.Length);
@@ -2678,7 +2678,7 @@ namespace Transients
                     Directory.Delete(infoDir, true);
                 }
                 else
-                    Directory.Move(this.CurrentInfoDir(), oldName);
+                    Directory.Move(infoDir, oldName);
                 // Recreates an empty CurrentInfo for the next session's files.
                 this.CurrentInfoDir();
                 rKey.SetValue ("barClear", "true");
